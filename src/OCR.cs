@@ -131,7 +131,7 @@ namespace GoDriveOCR
                 var fileMetaData = new Google.Apis.Drive.v3.Data.File()
                 {
                     Name = tempFilename,
-                    MimeType = "application/vnd.google-apps.spreadsheet",
+                    MimeType = "application/vnd.google-apps.document",
                     Parents = new List<string> { AppSettings.GoogleFolderID },        //フォルダ指定
                 };
                 FilesResource.CreateMediaUpload request = service.Files.Create(fileMetaData, fsu, mimeType);
