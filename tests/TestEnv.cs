@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using GoDriveOCR;
 using Xunit;
 
@@ -24,6 +25,17 @@ namespace GoDriveOCR.Tests
             }
             settings.OnlineState = Func.IsConnectedToNet();
             return settings;
+        }
+
+        // 非公開のコントロールやハンドラを、利用者の操作の代わりに使う
+        public static T Get<T>(object obj, string name)
+        {
+            return (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
+        }
+
+        public static object Call(object obj, string name, params object[] args)
+        {
+            return obj.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(obj, args);
         }
 
         public static string NewKeyFile()
