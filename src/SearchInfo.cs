@@ -25,6 +25,20 @@ namespace GoDriveOCR
         public bool Closed { get; set; }
         public List<string> SearchTextHistory { get; set; }
         public List<string> ReplaceTextHistory { get; set; }
+
+        /// <summary>
+        /// 入力された文字列を履歴の先頭に入れる（重複は除き、Const.FindReplaceHistoryMax件まで）。
+        /// </summary>
+        public static void AddHistory(List<string> history, string text)
+        {
+            if (history == null || string.IsNullOrEmpty(text)) return;
+            history.Remove(text);
+            history.Insert(0, text);
+            if (history.Count > Const.FindReplaceHistoryMax)
+            {
+                history.RemoveRange(Const.FindReplaceHistoryMax, history.Count - Const.FindReplaceHistoryMax);
+            }
+        }
     }
 
     public class SearchEventArgs : EventArgs
