@@ -3776,7 +3776,7 @@ namespace GoDriveOCR
                     case DialogResult.No:
                         if (si.Distination)
                         {
-                            SearchPos = SearchPos + si.ReplaceText.Length + 1;
+                            SearchPos = SearchPos + si.SearchText.Length;
                             if (SearchPos > this.TbResult.Text.Length)
                             {
                                 SearchPos = -1;
