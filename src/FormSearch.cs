@@ -166,24 +166,24 @@ namespace GoDriveOCR
             // 
             this.GbDirection.Controls.Add(this.RbUp);
             this.GbDirection.Controls.Add(this.RbDown);
-            this.GbDirection.Location = new Point(230, 44);
+            this.GbDirection.Location = new Point(220, 44);
             this.GbDirection.Name = "GbDirection";
-            this.GbDirection.Size = new Size(130, 56);
+            this.GbDirection.Size = new Size(140, 56);
             this.GbDirection.TabIndex = 3;
             this.GbDirection.TabStop = false;
             this.GbDirection.Text = "検索する方向";
             // 
             // RbUp
             // 
-            this.RbUp.AutoSize = true;
-            this.RbUp.Location = new Point(10, 24);
+            this.RbUp.Location = new Point(10, 22);
+            this.RbUp.Size = new Size(60, 24);
             this.RbUp.Name = "RbUp";
             this.RbUp.Text = "上へ(&U)";
             // 
             // RbDown
             // 
-            this.RbDown.AutoSize = true;
-            this.RbDown.Location = new Point(68, 24);
+            this.RbDown.Location = new Point(72, 22);
+            this.RbDown.Size = new Size(60, 24);
             this.RbDown.Name = "RbDown";
             this.RbDown.Text = "下へ(&D)";
             // 

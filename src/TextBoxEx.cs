@@ -170,6 +170,19 @@ namespace GoDriveOCR
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
+        /// <summary>
+        /// Monoのテキストボックスは既定のContextMenuを持ち、ContextMenuStripより優先されるので外す。
+        /// （Windowsでは元々nullなので何も変わらない）
+        /// </summary>
+        protected override void OnContextMenuStripChanged(EventArgs e)
+        {
+            if (this.ContextMenuStrip != null)
+            {
+                this.ContextMenu = null;
+            }
+            base.OnContextMenuStripChanged(e);
+        }
+
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
