@@ -3690,7 +3690,7 @@ namespace GoDriveOCR
             this.SInfo.Confirm = Confirm;
             if (ReplaceTimer != null) ReplaceTimer.Dispose();
             TbResult.WordWrap = true;
-            TbResult.ShowEOL = true;
+            TbResult.ShowEOL = this.AppConfig.ShowEOL;
             TbResult.SelectionLength = 0;
 
             if (FmConfirm != null) FmConfirm.Dispose();
@@ -3752,7 +3752,7 @@ namespace GoDriveOCR
                     case DialogResult.OK:
                         StringBuilder sbTmp = new StringBuilder(this.TbResult.Text);
                         // The count and start limit the replace to this single occurrence.
-                        sbTmp.Replace(si.SearchText, si.ReplaceText, SearchPos, si.SearchText.Length);
+                        sbTmp.Remove(SearchPos, si.SearchText.Length).Insert(SearchPos, si.ReplaceText);
                         TbResult.Text = sbTmp.ToString();
                         if (si.Distination)
                         {
@@ -3884,6 +3884,10 @@ namespace GoDriveOCR
                             {
                                 SearchPos = -1;
                             }
+                        }
+                        else
+                        {
+                            SearchPos = m.Index;
                         }
                         break;
                     case DialogResult.Cancel:
