@@ -43,7 +43,15 @@ namespace GoDriveOCR
             }
         }
 
-        public bool Undoable { get { return this.UndoBuff.Count > 0; } }
+        // 変更の無かった一括処理の前の状態（今と同じ内容）は数えない。連続する状態は必ず異なる。
+        public bool Undoable
+        {
+            get
+            {
+                int n = this.UndoBuff.Count;
+                return n > 1 || (n == 1 && this.UndoBuff[0].Text != base.Text);
+            }
+        }
         public bool Redoable { get { return this.RedoBuff.Count > 0; } }
 
         /// <summary>
@@ -81,6 +89,10 @@ namespace GoDriveOCR
         public new void Undo()
         {
             if (!this.Undoable) return;
+            if (this.UndoBuff[this.UndoBuff.Count - 1].Text == base.Text)
+            {
+                this.UndoBuff.RemoveAt(this.UndoBuff.Count - 1);
+            }
             this.RedoBuff.Add(new TextState() { Text = base.Text, Pos = this.SelectionStart });
             TextState st = this.UndoBuff[this.UndoBuff.Count - 1];
             this.UndoBuff.RemoveAt(this.UndoBuff.Count - 1);
