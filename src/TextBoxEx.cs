@@ -12,6 +12,7 @@ namespace GoDriveOCR
     {
         private const int WM_PAINT = 0x000F;
         private const int BuffMax = 100;        // 元に戻せる回数
+        private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
 
         /// <summary>
         /// バッファに保存する１つの状態（テキストとキャレット位置）
@@ -213,6 +214,8 @@ namespace GoDriveOCR
             if (text.IndexOf('\n') < 0) return;
 
             int h = this.Font.Height;
+            // MonoのGetPositionFromCharIndexはスクロール量を引かずに足して返すので、先頭文字の位置で戻す
+            int dy = IsMono ? -2 * this.GetPositionFromCharIndex(0).Y : 0;
             using (Graphics g = this.CreateGraphics())
             using (Pen pen = new Pen(Color.FromArgb(0x40, 0x80, 0xC0), 1))
             {
@@ -222,6 +225,7 @@ namespace GoDriveOCR
                     // CRLFならCRの位置が行末
                     int eol = (pos > 0 && text[pos - 1] == '\r') ? pos - 1 : pos;
                     Point p = this.GetPositionFromCharIndex(eol);
+                    p.Y += dy;
                     if (p.Y > this.ClientSize.Height) break;
                     if (p.Y + h >= 0)
                     {
