@@ -10,6 +10,7 @@ namespace GoDriveOCR
     public class FormReplaceSettings : Form
     {
         private AppSettings AppConfig;
+        private int PrefillRow = -1;
 
         private Label LbMessage;
         private DataGridView DgRepList;
@@ -31,8 +32,17 @@ namespace GoDriveOCR
             if (searchInfo != null && !string.IsNullOrEmpty(searchInfo.SearchText)
                 && !this.AppConfig.RepList.Exists(x => x.SearchText == searchInfo.SearchText))
             {
-                int row = this.DgRepList.Rows.Add(searchInfo.SearchText, searchInfo.ReplaceText);
-                this.DgRepList.CurrentCell = this.DgRepList.Rows[row].Cells[1];
+                this.PrefillRow = this.DgRepList.Rows.Add(searchInfo.SearchText, searchInfo.ReplaceText);
+            }
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            // 入れておいた行の置換文字列を入力できるようにする
+            if (this.PrefillRow >= 0)
+            {
+                this.DgRepList.CurrentCell = this.DgRepList.Rows[this.PrefillRow].Cells[1];
             }
         }
 
