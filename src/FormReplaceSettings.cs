@@ -42,7 +42,9 @@ namespace GoDriveOCR
             // 入れておいた行の置換文字列を入力できるようにする
             if (this.PrefillRow >= 0)
             {
+                this.DgRepList.Focus();
                 this.DgRepList.CurrentCell = this.DgRepList.Rows[this.PrefillRow].Cells[1];
+                this.DgRepList.BeginEdit(true);
             }
         }
 
