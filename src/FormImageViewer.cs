@@ -3498,7 +3498,7 @@ namespace GoDriveOCR
             int tmpPos = this.TbResult.SelectionStart;
             if(si.Distination)
             {
-                tmpPos += Math.Max(this.TbResult.SelectionLength, 1);
+                tmpPos++;
                 if(tmpPos > this.TbResult.Text.Length)
                 {
                     tmpPos = 0x00;
