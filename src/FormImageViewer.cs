@@ -83,7 +83,7 @@ namespace GoDriveOCR
         /// Zoom steps in percent. The drop-down items are added in this order, and Scale is value /
         /// 100, so index 7 gives 1.0.
         /// </summary>
-        private int[] Percent = new int[] { 20, 30, 50, 60, 70, 80, 90, 100, 120, 140, 160, 160, 200, 240, 300, 400 };
+        private int[] Percent = new int[] { 20, 30, 50, 60, 70, 80, 90, 100, 120, 140, 160, 180, 200, 240, 300, 400 };
 
         private ImageInfo Ii;
         private AppSettings AppConfig;
