@@ -409,7 +409,7 @@ namespace GoDriveOCR
                 else
                 {
                     // PictureBoxを非表示にする
-                    this.PicImage.Visible = this.PicImageRect.Visible = this.PicImageOCRRect.Visible = false;
+                    this.PdfViewer.Visible = this.PicImage.Visible = this.PicImageRect.Visible = this.PicImageOCRRect.Visible = false;
                     // Zero size keeps the hidden picture out of the panel's scroll area.
                     this.PicImage.Width = this.PicImage.Height = 0;
 
