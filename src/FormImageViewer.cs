@@ -83,7 +83,7 @@ namespace GoDriveOCR
         /// Zoom steps in percent. The drop-down items are added in this order, and Scale is value /
         /// 100, so index 7 gives 1.0.
         /// </summary>
-        private int[] Percent = new int[] { 20, 30, 50, 60, 70, 80, 90, 100, 120, 140, 160, 160, 200, 240, 300, 400 };
+        private int[] Percent = new int[] { 20, 30, 50, 60, 70, 80, 90, 100, 120, 140, 160, 180, 200, 240, 300, 400 };
 
         private ImageInfo Ii;
         private AppSettings AppConfig;
@@ -409,7 +409,7 @@ namespace GoDriveOCR
                 else
                 {
                     // PictureBoxを非表示にする
-                    this.PicImage.Visible = this.PicImageRect.Visible = this.PicImageOCRRect.Visible = false;
+                    this.PdfViewer.Visible = this.PicImage.Visible = this.PicImageRect.Visible = this.PicImageOCRRect.Visible = false;
                     // Zero size keeps the hidden picture out of the panel's scroll area.
                     this.PicImage.Width = this.PicImage.Height = 0;
 
