@@ -4284,7 +4284,7 @@ namespace GoDriveOCR
             // 
             // ToTips
             // 
-            this.ToTips.AutomaticDelay = 0;
+            this.ToTips.AutomaticDelay = 500;
             this.ToTips.ShowAlways = true;
             // 
             // CmStripEdit
