@@ -3751,7 +3751,7 @@ namespace GoDriveOCR
                     case DialogResult.Yes:
                     case DialogResult.OK:
                         StringBuilder sbTmp = new StringBuilder(this.TbResult.Text);
-                        // The count and start limit the replace to this single occurrence.
+                        // Only this occurrence is replaced, also when its case differs from SearchText.
                         sbTmp.Remove(SearchPos, si.SearchText.Length).Insert(SearchPos, si.ReplaceText);
                         TbResult.Text = sbTmp.ToString();
                         if (si.Distination)
