@@ -3852,15 +3852,13 @@ namespace GoDriveOCR
                         int IncrCount = TbResult.Text.Length - RCount;
                         if (si.Distination)
                         {
-                            if (IncrCount < 0)
+                            // Forward search continues right after the inserted text. "ab" at 4
+                            // replaced by "xyz" ends at 7, so the next search starts at 7; after an
+                            // empty match one further, so the same place is not matched again.
+                            SearchPos = SearchPos + m.Value.Length + IncrCount;
+                            if (m.Value.Length == 0)
                             {
                                 SearchPos++;
-                            }
-                            else
-                            {
-                                // Forward search continues past the growth. "ab" at 4 replaced by
-                                // "xyz" grows by 1, so the next search starts at 6.
-                                SearchPos = SearchPos + IncrCount + 1;
                             }
                             if (SearchPos > this.TbResult.Text.Length)
                             {

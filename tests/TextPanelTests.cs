@@ -84,18 +84,18 @@ namespace GoDriveOCR.Tests
         [Fact]
         public void ReplaceWithoutConfirmationChangesEveryMatch()
         {
-            FormImageViewer viewer = OpenWithText(TestEnv.Settings(), "a1b22c");
+            FormImageViewer viewer = OpenWithText(TestEnv.Settings(), "a1b4711c");
             TextBoxEx result = TestEnv.Get<TextBoxEx>(viewer, "TbResult");
             SearchInfo si = TestEnv.Get<SearchInfo>(viewer, "SInfo");
             si.SearchText = "[0-9]+";
-            si.ReplaceText = "#";
+            si.ReplaceText = "#$0#";
             si.RegularExpression = true;
             si.Confirm = false;
             si.ReplaceStartPos = SearchInfo.ReplaceStartPositionMode.TopToButtom;
 
             Search(viewer, "CallBackReplace", si);
 
-            Assert.Equal("a#b#c", result.Text);
+            Assert.Equal("a#1#b#4711#c", result.Text);
             viewer.Close();
         }
 
