@@ -13,7 +13,7 @@ namespace GoDriveOCR
         private const uint WM_SETREDRAW = 0x000B;
 
         [DllImport("user32.dll")]
-        private static extern int SendMessage(IntPtr hWnd, uint Msg, long wParam, long lParam);
+        private static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
 
         [DllImport("user32.dll")]
         public static extern bool SetCursorPos(int X, int Y);
@@ -24,19 +24,22 @@ namespace GoDriveOCR
         [DllImport("user32.dll", SetLastError = true)]
         public static extern IntPtr GetMessageExtraInfo();
 
+        [DllImport("user32.dll")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
+
         public static void RedrawDisable(IntPtr hWnd)
         {
             // WM_SETREDRAW with wParam 0 stops the window from repainting until RedrawEnable is
             // called, so every call here must be paired with RedrawEnable or the control stays
             // frozen.
-            SendMessage(hWnd, WM_SETREDRAW, 0, 0);
+            SendMessage(hWnd, WM_SETREDRAW, IntPtr.Zero, IntPtr.Zero);
         }
 
         public static void RedrawEnable(IntPtr hWnd)
         {
             // Turning redraw back on does not repaint by itself; changes made while disabled
             // appear only after the window is invalidated.
-            SendMessage(hWnd, WM_SETREDRAW, 1, 0);
+            SendMessage(hWnd, WM_SETREDRAW, (IntPtr)1, IntPtr.Zero);
         }
     }
 

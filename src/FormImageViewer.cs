@@ -51,6 +51,11 @@ namespace GoDriveOCR
 
         private RectModeInfo RectModeInfo;
         private PointF OldPoint;
+        /// <summary>
+        /// Icon handle of the last cursor SetMouseCursor made. Cursor does not own it, so it is
+        /// destroyed when the next one replaces it.
+        /// </summary>
+        private IntPtr CursorIcon;
 
         private int PercentIndex;
         /// <summary>
@@ -710,6 +715,12 @@ namespace GoDriveOCR
             Bmp_Src.Dispose();
             Bmp_Src = new Bitmap(dBmp);
             dBmp.Dispose();
+            // In eraser mode strokes draw through Graph_Rect onto Bmp_Src. The old Bmp_Src was
+            // just disposed, so Graph_Rect is pointed at the new one.
+            if (CbEraser.Enabled)
+            {
+                Graph_Rect = Graphics.FromImage(Bmp_Src);
+            }
             Graph.Dispose();
             // Graph targets Bmp_Src only until PicImage_Zoom below replaces both the display
             // canvas and Graph.
@@ -926,7 +937,8 @@ namespace GoDriveOCR
         /// <summary>
         /// Redraws the floating image at the new size. Bmp_Rect is restored from the unscaled
         /// Bmp_Rect_Resize each step, so repeated resizes never rescale an already scaled copy.
-        /// Zero or negative sizes are ignored.
+        /// DrawMovingImage and FixMovingImage scale it themselves, so the scaled copy drawn here
+        /// is released at once. Zero or negative sizes are ignored.
         /// </summary>
         private void RectResize(RectInfo rect)
         {
@@ -935,7 +947,8 @@ namespace GoDriveOCR
                 return;
             }
 
-            Graphics grp = Graphics.FromImage(new Bitmap(rect.Width, rect.Height));
+            Bitmap BmpResize = new Bitmap(rect.Width, rect.Height);
+            Graphics grp = Graphics.FromImage(BmpResize);
             grp.InterpolationMode = InterpolationMode.NearestNeighbor;
             grp.PixelOffsetMode = PixelOffsetMode.Half;
             grp.DrawImage(this.Bmp_Rect_Resize,
@@ -943,6 +956,8 @@ namespace GoDriveOCR
                          0,
                          rect.Width,
                          rect.Height);
+            grp.Dispose();
+            BmpResize.Dispose();
             this.Bmp_Rect.Dispose();
             this.Bmp_Rect = new Bitmap(this.Bmp_Rect_Resize);
 
@@ -2503,7 +2518,8 @@ namespace GoDriveOCR
                     }
                     break;
                 case Keys.V:
-                    if (Func.CheckClipboad() == ClipboardSort.Image &&
+                    if ((e.Modifiers & Keys.Control) == Keys.Control &&
+                        Func.CheckClipboad() == ClipboardSort.Image &&
                         RectModeInfo.RectMode == RectMode.Edit)
                     {
                         ImagePaste();
@@ -2537,6 +2553,7 @@ namespace GoDriveOCR
             {
                 case RectMode.Tilte:
                     this.RectModeInfo.RectMode = RectMode.Edit;
+                    this.TsZoomSize.Enabled = true;
                     break;
                 case RectMode.Eraser:
                     SetMouseCursor();
@@ -2785,8 +2802,15 @@ namespace GoDriveOCR
             clsGrp.DrawImage(Cursor, 0, 0, Cursor.Width, Cursor.Height);
             clsGrp.Dispose();
             // GetHicon turns the drawn bitmap into a cursor before the bitmap is disposed.
-            this.PicImageRect.Cursor = new Cursor(Cursor.GetHicon());
+            IntPtr OldCursorIcon = this.CursorIcon;
+            this.CursorIcon = Cursor.GetHicon();
+            this.PicImageRect.Cursor = new Cursor(this.CursorIcon);
             Cursor.Dispose();
+            // user32 is there only on Windows.
+            if (OldCursorIcon != IntPtr.Zero && Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                NativeMethods.DestroyIcon(OldCursorIcon);
+            }
         }
 
         /// <summary>

@@ -11,16 +11,22 @@ namespace GoDriveOCR.Tests
         public void ImageFitsTheWindowAndAnEditIsSavedOnClose()
         {
             AppSettings settings = TestEnv.Settings();
-            FormImageViewer viewer = TestEnv.OpenViewer(settings, "rotate.png", new Bitmap(1200, 800), null);
+            var page = new Bitmap(1200, 800);
+            Graphics.FromImage(page).Clear(Color.Black);
+            FormImageViewer viewer = TestEnv.OpenViewer(settings, "rotate.png", page, null);
             Assert.Equal("1200×800", TestEnv.Get<ToolStripStatusLabel>(viewer, "TsSize").Text);
             Assert.Equal(1200 * 0.5f, TestEnv.Get<PictureBox>(viewer, "PicImage").Width);
 
+            // 消しゴムのまま右に回してから、回す前の高さより下を消す
+            TestEnv.Call(viewer, "BtnEraser_Click", null, System.EventArgs.Empty);
             TestEnv.Call(viewer, "BtnRRight_Click", null, System.EventArgs.Empty);
+            TestEnv.Call(viewer, "PicImage_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 200, 500, 0));
             viewer.Close();
 
             using (var saved = new Bitmap(new MemoryStream(File.ReadAllBytes(Path.Combine(settings.TempFolder, "rotate.png")))))
             {
                 Assert.Equal(new Size(800, 1200), saved.Size);
+                Assert.Equal(ColorTranslator.FromHtml(settings.BackgroundColor).ToArgb(), saved.GetPixel(400, 1000).ToArgb());
             }
             Assert.Equal(TestEnv.Get<Panel>(viewer, "PnResult").Width, settings.TextInfo.Width);
             Assert.Equal(viewer.Bounds, settings.WindowRect);

@@ -58,7 +58,7 @@ namespace GoDriveOCR.Tests
             si.Confirm = true;
             si.ReplaceStartPos = SearchInfo.ReplaceStartPositionMode.TopToButtom;
 
-            // 確認画面には毎回「いいえ」で答える
+            // 確認画面には毎回「いいえ」で答える（同じ箇所を繰り返すときは8回目で中止）
             var offered = new List<int>();
             var answer = new Timer() { Interval = 50 };
             answer.Tick += (s, e) =>
@@ -68,15 +68,23 @@ namespace GoDriveOCR.Tests
                     if (form is FormReplaceConfirm && form.Visible)
                     {
                         offered.Add(result.SelectionStart);
-                        form.DialogResult = DialogResult.No;
+                        form.DialogResult = offered.Count < 8 ? DialogResult.No : DialogResult.Cancel;
                     }
                 }
             };
             answer.Start();
             Search(viewer, "CallBackReplace", si);
+            Assert.Equal(new[] { 0, 1, 2, 3 }, offered);
+
+            // 正規表現で末尾から先頭へ
+            offered.Clear();
+            si.RegularExpression = true;
+            si.ReplaceStartPos = SearchInfo.ReplaceStartPositionMode.CurrentToTop;
+            result.SelectionStart = 4;
+            Search(viewer, "CallBackReplace", si);
             answer.Dispose();
 
-            Assert.Equal(new[] { 0, 1, 2, 3 }, offered);
+            Assert.Equal(new[] { 3, 2, 1, 0 }, offered);
             Assert.Equal("aaaa", result.Text);
             viewer.Close();
         }
@@ -94,8 +102,17 @@ namespace GoDriveOCR.Tests
             si.ReplaceStartPos = SearchInfo.ReplaceStartPositionMode.TopToButtom;
 
             Search(viewer, "CallBackReplace", si);
-
             Assert.Equal("a#1#b#4711#c", result.Text);
+
+            // 大文字小文字を区別しない通常の置換
+            result.Text = "Abc abc";
+            si.SearchText = "abc";
+            si.ReplaceText = "x";
+            si.RegularExpression = false;
+            si.IgnoreCase = true;
+            Search(viewer, "CallBackReplace", si);
+
+            Assert.Equal("x x", result.Text);
             viewer.Close();
         }
 
