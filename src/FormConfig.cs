@@ -159,8 +159,8 @@ namespace GoDriveOCR
 
         private void BtnTextColor_Click(object sender, EventArgs e)
         {
-            // Starts from the saved colour, not the colour last picked in this session.
-            CdTextColor.Color = ColorTranslator.FromHtml(AppConfig.TextInfo.Color);
+            // Starts from the pending colour, so cancelling keeps the colour picked before.
+            CdTextColor.Color = LbFontName.ForeColor;
             CdTextColor.ShowDialog();
             LbFontName.ForeColor = CdTextColor.Color;
         }
@@ -278,6 +278,7 @@ namespace GoDriveOCR
                 File.Copy(jsonFile, dest, true);
                 AppConfig.JSON_KeyfileName = dest;
                 LbJSONStatus.Text = "設定済";
+                LbJSONStatus.ForeColor = Color.Black;
 
                 // Uses the saved folder name, not unsaved text in TbFolderName.
                 AppConfig.GoogleFolderID = OCR.GetFileID(AppConfig.GoogleFolderName,AppConfig);
