@@ -145,6 +145,7 @@ namespace GoDriveOCR
             {
                 Console.WriteLine("Upload Error.");
                 Console.WriteLine(e.Message);
+                return false;
             }
             finally
             {
@@ -154,7 +155,7 @@ namespace GoDriveOCR
                     fsu.Close();
             }
 
-            // This returns true even when the upload failed. Only a missing folder ID gives false.
+            // Only a finished upload gets here; a missing folder ID or a failed upload gave false.
             return true;
         }
         static public async Task<bool> Download(String FileName, AppSettings AppSettings)
@@ -193,6 +194,7 @@ namespace GoDriveOCR
             {
                 Console.WriteLine("Download Error.");
                 Console.WriteLine(e.Message);
+                return false;
             }
             finally
             {
@@ -203,8 +205,8 @@ namespace GoDriveOCR
                     dfs.Close();
             }
 
-            // This always returns true. A failure only leaves the text file missing, and
-            // ReadResult then returns an empty string.
+            // Only a finished download gets here. A failure gave false and leaves the text file
+            // missing or empty, and ReadResult then returns an empty string.
             return true;
         }
         public static String ReadResult(String FileName, AppSettings AppSettings)
@@ -350,6 +352,7 @@ namespace GoDriveOCR
             // recognised copy of it is what gets turned back into line breaks.
             g.DrawString("グーグルドライブオーシーアール改行イメージ", f, Brushes.Black, 0, 10);
             g.Dispose();
+            f.Dispose();
 
             // 結合画像データの作成
             Bitmap imgOutput = new Bitmap(ImageWidth + 100, ImageHeight + 50);
@@ -379,7 +382,7 @@ namespace GoDriveOCR
 
                     g.DrawImage(Bmp_dest, 50, CurrentHeight, ocr.Rect.sWidth, ocr.Rect.sHeight);
                     // OCR対象イメージの周りに格子枠を書きます
-                    g.DrawRectangle(new Pen(Color.Black, 1), 49, CurrentHeight - 1, ocr.Rect.sWidth + 1, ocr.Rect.sHeight + 1);
+                    g.DrawRectangle(Pens.Black, 49, CurrentHeight - 1, ocr.Rect.sWidth + 1, ocr.Rect.sHeight + 1);
                     CurrentHeight += ocr.Rect.sHeight + 50;
 
                         // A marker strip goes only between regions, never after the last one,
@@ -424,6 +427,7 @@ namespace GoDriveOCR
                 // FairResult replaces only the line-break marker.
                 g2d.DrawString("グーグルドライブオーシーアール改ページイメージ", f, Brushes.Black, 0, 10);
                 g2d.Dispose();
+                f.Dispose();
                 g.DrawImage(bmp_cp, 50, CurrentHeight, bmp_cp.Width, bmp_cp.Height);
                 bmp_cp.Dispose();
             }
