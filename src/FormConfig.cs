@@ -266,7 +266,7 @@ namespace GoDriveOCR
             {
                 // The key is always stored under one fixed name in the config folder, replacing
                 // the old one once the user confirms.
-                string dest = Path.Combine(AppSettings.ConfigFolder, "GoDriveOCR.json");
+                string dest = Path.Combine(AppSettings.ConfigFolder, FileNames.JsonFile);
                 if (File.Exists(dest))
                 {
                     if (Func.MessageBoxEx("すでに設定されています。\r\n\r\n置き換えますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
@@ -307,7 +307,7 @@ namespace GoDriveOCR
             FmProgress.Show(this);
             this.Enabled = false;
             // Uses AppConfig.TempFolder, not the unsaved value in TbTempFolder.
-            string filename = Path.Combine(AppConfig.TempFolder, "TestImage.jpg");
+            string filename = Path.Combine(AppConfig.TempFolder, FileNames.TestImageFile);
             if (!OCR.CreateTestImage(filename))
             {
                 // Every early exit must also re-enable the form.
@@ -328,7 +328,7 @@ namespace GoDriveOCR
             await OCR.DeleteGoogleDriveFile(filename, AppConfig);
 
             // Passes only on an exact match with the text drawn into the test image.
-            if (OCR.ReadResult(filename,AppConfig) == "GoogleDrive動作テスト画像")
+            if (OCR.ReadResult(filename,AppConfig) == Const.TestText)
             {
                 Func.MessageBoxEx("認識成功しました。", "動作確認", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }

@@ -2053,7 +2053,7 @@ namespace GoDriveOCR
                         {
                             // A resize smaller than 5 source px on either side is refused with a
                             // beep and cancelled, which also undoes the lift.
-                            if (this.MoveRect.sWidth < 5 || this.MoveRect.sHeight < 5)
+                            if (this.MoveRect.sWidth < Const.RectMinSize || this.MoveRect.sHeight < Const.RectMinSize)
                             {
                                 this.RectModeInfo.RectMode = RectMode.MoveRect;
                                 Func.Beep();
@@ -2073,7 +2073,7 @@ namespace GoDriveOCR
 
                         // Selections no larger than 5 source px count as a stray click and are
                         // dropped in the else branch.
-                        if (this.SellRect.sWidth > 5 && this.SellRect.sHeight > 5)
+                        if (this.SellRect.sWidth > Const.RectMinSize && this.SellRect.sHeight > Const.RectMinSize)
                         {
                             // When the drag ended left of or above the anchor, the rectangle's
                             // origin moves to the cursor.

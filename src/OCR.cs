@@ -83,7 +83,7 @@ namespace GoDriveOCR
 
                 // The Drive name is built from the file name without its extension, so two local
                 // files whose base names match point to the same remote file.
-                string tempFilename = "_GoDriveOCR_temp" + Path.GetFileNameWithoutExtension(FileName);
+                string tempFilename = FileNames.TempFile + Path.GetFileNameWithoutExtension(FileName);
                 // If the name is not found, the ID is empty and the delete call throws. That
                 // exception is caught below, and the method still returns true.
                 await service.Files.Delete(GetFileID(tempFilename, AppSettings)).ExecuteAsync();
@@ -126,7 +126,7 @@ namespace GoDriveOCR
                 // FileShare.ReadWrite lets the upload read the image even while another handle
                 // still has it open for writing.
                 fsu = new System.IO.FileStream(FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
-                string tempFilename = "_GoDriveOCR_temp" + Path.GetFileNameWithoutExtension(FileName);
+                string tempFilename = FileNames.TempFile + Path.GetFileNameWithoutExtension(FileName);
                 string mimeType = MimeMapping.GetMimeMapping(FileName);
                 var fileMetaData = new Google.Apis.Drive.v3.Data.File()
                 {
@@ -175,7 +175,7 @@ namespace GoDriveOCR
                     ApplicationName = AppSettings.AppName,
                 });
 
-                string tempFilename = "_GoDriveOCR_temp" + Path.GetFileNameWithoutExtension(FileName);
+                string tempFilename = FileNames.TempFile + Path.GetFileNameWithoutExtension(FileName);
                 // The converted file is exported as plain text. Upload must already have finished,
                 // or the ID lookup gives an empty string.
                 var request = service.Files.Export(GetFileID(tempFilename, AppSettings), "text/plain");
@@ -211,7 +211,7 @@ namespace GoDriveOCR
         }
         public static String ReadResult(String FileName, AppSettings AppSettings)
         {
-            string tempFilename = "_GoDriveOCR_temp" + Path.GetFileNameWithoutExtension(FileName);
+            string tempFilename = FileNames.TempFile + Path.GetFileNameWithoutExtension(FileName);
             string importText = Path.Combine(AppSettings.TempFolder, tempFilename + ".txt");
 
             String buff = String.Empty;
@@ -259,7 +259,7 @@ namespace GoDriveOCR
             Graphics g = Graphics.FromImage(bmp);
             g.Clear(Color.White);
             Font f = new Font("ＭＳ ゴシック", 24);
-            g.DrawString("GoogleDrive動作テスト画像", f, Brushes.Black, 40, 30);
+            g.DrawString(Const.TestText, f, Brushes.Black, 40, 30);
             try
             {
                 bmp.Save(filename);
@@ -281,7 +281,7 @@ namespace GoDriveOCR
             int ImageWidth = 0;
             // Starts at 50 because the first pasted region goes in at y = 50, below a blank top
             // band.
-            int ImageHeight = 50;
+            int ImageHeight = Const.CR_BP_Margine;
             Bitmap Bmp;
 
             // OCR対象範囲ごとの画像データを作成
@@ -298,12 +298,12 @@ namespace GoDriveOCR
                 }
 
                 // OCRのイメージ左端に改行文字が入るスペースを50ピクセルとる
-                if (ImageWidth < 850)
+                if (ImageWidth < Const.CR_BP_Width)
                 {
                     // Regions narrower than 850 pixels are widened to 850 so that the full marker
                     // string, drawn at 24pt from x = 0 on a strip of ImageWidth, fits without
                     // being cut off.
-                    ImageWidth = 850;
+                    ImageWidth = Const.CR_BP_Width;
                 }
             }
             else
@@ -313,9 +313,9 @@ namespace GoDriveOCR
                 ImageHeight = Bmp_Src.Height;
 
                 // ページ改行イメージを入れる
-                if ((BPmode == true) && (ImageWidth < 850))
+                if ((BPmode == true) && (ImageWidth < Const.CR_BP_Width))
                 {
-                    ImageWidth = 850;
+                    ImageWidth = Const.CR_BP_Width;
                 }
             }
 
@@ -327,11 +327,11 @@ namespace GoDriveOCR
                     // Each gap between regions costs one 50-pixel spacer; with line-break markers
                     // on, it also costs a 50-pixel marker strip plus a 50-pixel gap after it, so
                     // 100 more. For 3 regions: 2*50 + 2*50*2 = 300 extra pixels.
-                    ImageHeight += (50 * (OCRRectList.Count - 1)) + (50 * (OCRRectList.Count - 1) * 2);
+                    ImageHeight += (Const.CR_BP_Margine * (OCRRectList.Count - 1)) + ((Const.CR_BP_Height + Const.CR_BP_Margine) * (OCRRectList.Count - 1));
                 }
                 else
                 {
-                    ImageHeight += (50 * (OCRRectList.Count - 1));
+                    ImageHeight += (Const.CR_BP_Margine * (OCRRectList.Count - 1));
                 }
             }
             if (BPmode == true)
@@ -344,23 +344,22 @@ namespace GoDriveOCR
             Bitmap Bmp_dest;
 
             // 改行文字列データの確定
-            Bmp = new Bitmap(ImageWidth, 50);
+            Bmp = new Bitmap(ImageWidth, Const.CR_BP_Height);
             Graphics g = Graphics.FromImage(Bmp);
             g.Clear(Color.White);
             Font f = new Font("ＭＳ ゴシック", 24);
-            // This exact text must stay the same as the search string in FairResult, because the
-            // recognised copy of it is what gets turned back into line breaks.
-            g.DrawString("グーグルドライブオーシーアール改行イメージ", f, Brushes.Black, 0, 10);
+            // FairResult turns the recognised copy of this text back into line breaks.
+            g.DrawString(Const.CRText, f, Brushes.Black, 0, 10);
             g.Dispose();
             f.Dispose();
 
             // 結合画像データの作成
-            Bitmap imgOutput = new Bitmap(ImageWidth + 100, ImageHeight + 50);
+            Bitmap imgOutput = new Bitmap(ImageWidth + 100, ImageHeight + Const.CR_BP_Margine);
             g = Graphics.FromImage(imgOutput);
             g.Clear(Color.Transparent);
 
             // 結合画像にOCR対象のイメージをペースト
-            int CurrentHeight = 50;
+            int CurrentHeight = Const.CR_BP_Margine;
             // This sorts the caller's list in place by RectNo, so the caller sees its list
             // reordered. The paste order decides the order of the recognised text.
             OCRRectList.Sort((no1, no2) => no1.Rect.RectNo - no2.Rect.RectNo);
@@ -380,17 +379,17 @@ namespace GoDriveOCR
                     g2 = Graphics.FromImage(Bmp_dest);
                     g2.DrawImage(Bmp_Src, rectdest, rectsrc, GraphicsUnit.Pixel);
 
-                    g.DrawImage(Bmp_dest, 50, CurrentHeight, ocr.Rect.sWidth, ocr.Rect.sHeight);
+                    g.DrawImage(Bmp_dest, Const.CR_BP_Margine, CurrentHeight, ocr.Rect.sWidth, ocr.Rect.sHeight);
                     // OCR対象イメージの周りに格子枠を書きます
                     g.DrawRectangle(Pens.Black, 49, CurrentHeight - 1, ocr.Rect.sWidth + 1, ocr.Rect.sHeight + 1);
-                    CurrentHeight += ocr.Rect.sHeight + 50;
+                    CurrentHeight += ocr.Rect.sHeight + Const.CR_BP_Margine;
 
                         // A marker strip goes only between regions, never after the last one,
                         // which matches the (Count - 1) used to size the image.
                         if (CRmode == true && OCRCount < OCRRectList.Count)
                         {
-                            g.DrawImage(Bmp, 50, CurrentHeight, Bmp.Width, Bmp.Height);
-                            CurrentHeight += Bmp.Height + 50;
+                            g.DrawImage(Bmp, Const.CR_BP_Margine, CurrentHeight, Bmp.Width, Bmp.Height);
+                            CurrentHeight += Bmp.Height + Const.CR_BP_Margine;
                         }
                     Bmp_dest.Dispose();
                     g2.Dispose();
@@ -408,8 +407,8 @@ namespace GoDriveOCR
                 g2 = Graphics.FromImage(Bmp_Dest);
                 g2.DrawImage(Bmp_Src, rectdest, rectdest, GraphicsUnit.Pixel);
 
-                g.DrawImage(Bmp_Dest, 50, CurrentHeight, Bmp_Src.Width, Bmp_Src.Height);
-                CurrentHeight += Bmp_Src.Height + 50;
+                g.DrawImage(Bmp_Dest, Const.CR_BP_Margine, CurrentHeight, Bmp_Src.Width, Bmp_Src.Height);
+                CurrentHeight += Bmp_Src.Height + Const.CR_BP_Margine;
 
                 Bmp_Dest.Dispose();
                 g2.Dispose();
@@ -419,16 +418,16 @@ namespace GoDriveOCR
             if (BPmode == true)
             {
                 // 改ページ文字列データの確定
-                Bitmap bmp_cp = new Bitmap(ImageWidth, 50);
+                Bitmap bmp_cp = new Bitmap(ImageWidth, Const.CR_BP_Height);
                 Graphics g2d = Graphics.FromImage(bmp_cp);
                 g2d.Clear(Color.White);
                 f = new Font("ＭＳ ゴシック", 24);
                 // The page-break marker text goes into the recognised output as it stands.
                 // FairResult replaces only the line-break marker.
-                g2d.DrawString("グーグルドライブオーシーアール改ページイメージ", f, Brushes.Black, 0, 10);
+                g2d.DrawString(Const.PBText, f, Brushes.Black, 0, 10);
                 g2d.Dispose();
                 f.Dispose();
-                g.DrawImage(bmp_cp, 50, CurrentHeight, bmp_cp.Width, bmp_cp.Height);
+                g.DrawImage(bmp_cp, Const.CR_BP_Margine, CurrentHeight, bmp_cp.Width, bmp_cp.Height);
                 bmp_cp.Dispose();
             }
 
@@ -462,7 +461,7 @@ namespace GoDriveOCR
                 // The marker line and its following CRLF are replaced by OCRRectCRNums CRLFs. With
                 // 0, the marker is simply removed. If recognition changes even one character of
                 // the marker, it stays in the text.
-                res = buff.Replace("グーグルドライブオーシーアール改行イメージ\r\n", cr);
+                res = buff.Replace(Const.CRText + "\r\n", cr);
 
             }
             else
@@ -502,7 +501,7 @@ namespace GoDriveOCR
             // The width is raised to at least 850 for the same reason as in CreateOCRImage. The
             // height is the plain sum of the selected images' heights, with no spacing, because
             // each image already has its own margins.
-            ImageWidth = (ImageWidth < 850) ? 850 : ImageWidth;
+            ImageWidth = (ImageWidth < Const.CR_BP_Width) ? Const.CR_BP_Width : ImageWidth;
 
             // 新画像作成
             Bitmap imgCompose = new Bitmap(ImageWidth, ImageHeight);
@@ -533,7 +532,7 @@ namespace GoDriveOCR
             }
 
             // クラウドOCR送信用ファイルのセーブ
-            string filename = Path.Combine(TempFolder, "GoDriveOCR_temp_" + (index + 1).ToString() + ".png");
+            string filename = Path.Combine(TempFolder, Const.OCRTempFileName + (index + 1).ToString() + ".png");
             imgCompose.Save(filename);
 
             imgCompose.Dispose();
