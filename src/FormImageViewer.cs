@@ -61,7 +61,7 @@ namespace GoDriveOCR
         /// <summary>
         /// Index before the last wheel or Ctrl+arrow zoom step.
         /// </summary>
-        private int _PercentIndex;
+        private int PrePercentIndex;
 
         /// <summary>
         /// Current selection in display pixels with its Scale. The s-prefixed members are used for
@@ -1301,11 +1301,9 @@ namespace GoDriveOCR
                 CreateUndo();
                 Bitmap Bmp = new Bitmap(SellRect.sWidth, SellRect.sHeight);
                 Graphics grp = Graphics.FromImage(Bmp);
-                // These names are reversed from DrawImage's parameters. srcRect (0,0) is where the
-                // crop lands in Bmp, and destRect is the area read from Bmp_Src.
-                Rectangle destRect = new Rectangle(SellRect.sX, SellRect.sY, SellRect.sWidth, SellRect.sHeight);
-                Rectangle srcRect = new Rectangle(0, 0, SellRect.sWidth, SellRect.sHeight);
-                grp.DrawImage(this.Bmp_Src, srcRect, destRect, GraphicsUnit.Pixel);
+                Rectangle srcRect = new Rectangle(SellRect.sX, SellRect.sY, SellRect.sWidth, SellRect.sHeight);
+                Rectangle destRect = new Rectangle(0, 0, SellRect.sWidth, SellRect.sHeight);
+                grp.DrawImage(this.Bmp_Src, destRect, srcRect, GraphicsUnit.Pixel);
                 Bmp_Src.Dispose();
                 Bmp_Src = new Bitmap(Bmp);
                 Bmp.Dispose();
@@ -1369,11 +1367,9 @@ namespace GoDriveOCR
             }
             Bmp_Rect = new Bitmap(width, height);
             Graphics clsGrp = Graphics.FromImage(Bmp_Rect);
-            // As in ImageTrimming, destRect is the area read from Bmp_Src and srcRect is the
-            // target in Bmp_Rect.
-            Rectangle destRect = new Rectangle(x, y, width, height);
-            Rectangle srcRect = new Rectangle(0, 0, width, height);
-            clsGrp.DrawImage(Bmp_Src, srcRect, destRect, GraphicsUnit.Pixel);
+            Rectangle srcRect = new Rectangle(x, y, width, height);
+            Rectangle destRect = new Rectangle(0, 0, width, height);
+            clsGrp.DrawImage(Bmp_Src, destRect, srcRect, GraphicsUnit.Pixel);
             if (clipboard)
             {
                 Clipboard.SetImage(Bmp_Rect);
@@ -1704,18 +1700,18 @@ namespace GoDriveOCR
                                     this.RectModeInfo.SubMode = SubMode.State2;
                                     break;
                                 case SubMode.State2:
-                                    double dSin;
-                                    double dCos;
+                                    double dX;
+                                    double dY;
 
                                     // In tilt mode SellRect.X/Y hold the first click and
                                     // Width/Height hold the second click, not a size. The
                                     // differences are first minus second on each axis.
-                                    dSin = SellRect.X - SellRect.Width;
-                                    dCos = SellRect.Y - SellRect.Height;
+                                    dX = SellRect.X - SellRect.Width;
+                                    dY = SellRect.Y - SellRect.Height;
 
                                     // Atan2 takes (y, x), so the vertical difference comes first.
                                     // Rotate then converts the result as shown there.
-                                    double dAngle = Math.Atan2(dCos, dSin);
+                                    double dAngle = Math.Atan2(dY, dX);
                                     // Snapshot is taken before the rotation, so one Undo restores
                                     // the unrotated image.
                                     this.CreateUndo();
@@ -2170,7 +2166,7 @@ namespace GoDriveOCR
                 }
                 return;
             }
-            this._PercentIndex = this.PercentIndex;
+            this.PrePercentIndex = this.PercentIndex;
             if (e.Delta > 0)
             {
                 if (this.PercentIndex < (this.Percent.Length - 1))
@@ -2614,7 +2610,7 @@ namespace GoDriveOCR
                         // The drop-down was built from Percent, so its count bounds PercentIndex.
                         if (this.PercentIndex < this.TsZoomSize.DropDownItems.Count - 1)
                         {
-                            this._PercentIndex = this.PercentIndex;
+                            this.PrePercentIndex = this.PercentIndex;
                             this.PercentIndex++;
                         }
                         PicImage_Zoom(false);
@@ -2622,7 +2618,7 @@ namespace GoDriveOCR
                     case Keys.Down:
                         if (this.PercentIndex > 0)
                         {
-                            this._PercentIndex = this.PercentIndex;
+                            this.PrePercentIndex = this.PercentIndex;
                             this.PercentIndex--;
                         }
                         PicImage_Zoom(false);
@@ -2769,20 +2765,20 @@ namespace GoDriveOCR
                 return;
             }
 
-            Bitmap Cursor;
+            Bitmap BmpCursor;
             Graphics clsGrp;
             switch (this.RectModeInfo.RectMode)
             {
                 case RectMode.Tilte:
-                    Cursor = new Bitmap(15, 15);
-                    clsGrp = Graphics.FromImage(Cursor);
+                    BmpCursor = new Bitmap(15, 15);
+                    clsGrp = Graphics.FromImage(BmpCursor);
                     clsGrp.DrawLine(new Pen(Color.Blue, 2), 0, 0, 15, 15);
                     clsGrp.DrawLine(new Pen(Color.Blue, 2), 15, 0, 0, 15);
                     break;
                 case RectMode.Eraser:
                     int size = (int)(EreserSizes[this.CbEraser.SelectedIndex] * this.Percent[this.PercentIndex] / 100f);
-                    Cursor = new Bitmap(size, size);
-                    clsGrp = Graphics.FromImage(Cursor);
+                    BmpCursor = new Bitmap(size, size);
+                    clsGrp = Graphics.FromImage(BmpCursor);
                     clsGrp.SmoothingMode = SmoothingMode.None;
                     if (this.CbEraser.SelectedIndex > 2)
                     {
@@ -2799,13 +2795,13 @@ namespace GoDriveOCR
                     this.PicImageRect.Cursor = Cursors.Cross;
                     return;
             }
-            clsGrp.DrawImage(Cursor, 0, 0, Cursor.Width, Cursor.Height);
+            clsGrp.DrawImage(BmpCursor, 0, 0, BmpCursor.Width, BmpCursor.Height);
             clsGrp.Dispose();
             // GetHicon turns the drawn bitmap into a cursor before the bitmap is disposed.
             IntPtr OldCursorIcon = this.CursorIcon;
-            this.CursorIcon = Cursor.GetHicon();
+            this.CursorIcon = BmpCursor.GetHicon();
             this.PicImageRect.Cursor = new Cursor(this.CursorIcon);
-            Cursor.Dispose();
+            BmpCursor.Dispose();
             // user32 is there only on Windows.
             if (OldCursorIcon != IntPtr.Zero && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {

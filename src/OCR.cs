@@ -549,21 +549,21 @@ namespace GoDriveOCR
         public static string[] ExtractStringsUntilToken(string inputString, string token)
         {
             List<string> extractedStrings = new List<string>();
-            int colonIndex = 0;
+            int tokenIndex = 0;
             int startIndex = 0;
 
             // 指定した文字列が見つからなくなるまでループ
-            while ((colonIndex = inputString.IndexOf(token, startIndex)) != -1)
+            while ((tokenIndex = inputString.IndexOf(token, startIndex)) != -1)
             {
                 // 現在の開始位置から指定文字列までの部分をリストに追加
-                string extracted = inputString.Substring(startIndex, colonIndex - startIndex);
+                string extracted = inputString.Substring(startIndex, tokenIndex - startIndex);
                 if (!string.IsNullOrEmpty(extracted))
                 {
                     extractedStrings.Add(extracted);
                 }
 
                 // 指定した文字列の次から検索を再開
-                startIndex = colonIndex + token.Length;
+                startIndex = tokenIndex + token.Length;
             }
 
             // 最後の指定文字列から文字列の終わりまでを追加（もし残りがあれば）
