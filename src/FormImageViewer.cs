@@ -351,7 +351,7 @@ namespace GoDriveOCR
         {
             // The item text is like "120％". The full-width sign must match the text built in
             // InitialProc before int.Parse.
-            string str = (sender.ToString());
+            string str = sender.ToString();
             this.TsZoomSize.Text = str;
             this.PercentIndex = GetPercentIndex(int.Parse(str.Replace("％", "")));
             this.PicImage_Zoom(false);
@@ -774,7 +774,7 @@ namespace GoDriveOCR
                 this.PicImage.Location = GetImageLocation();
             }
             // OCR frames are rescaled before anything draws them.
-            this.Ii.OCRRectList.SetZoomPos((float)SellRect.Scale);
+            this.Ii.OCRRectList.SetZoomPos(SellRect.Scale);
             switch (this.RectModeInfo.RectMode)
             {
                 case RectMode.MoveRect:
@@ -980,7 +980,7 @@ namespace GoDriveOCR
         private void DrawRect(Point e, int RectNo, RectType mode)
         {
             int W, H;
-            bool ResizeMode = ((ModifierKeys & Keys.Shift) == Keys.Shift && this.RectModeInfo.RectMode == RectMode.Resize) ? true : false;
+            bool ResizeMode = (ModifierKeys & Keys.Shift) == Keys.Shift && this.RectModeInfo.RectMode == RectMode.Resize;
             switch(this.SellRect.State)
             {
                 // Dragging from inside moves the rectangle: the grab offset kept in MoveRect.X/Y
@@ -1786,7 +1786,7 @@ namespace GoDriveOCR
             if (this.RectModeInfo.RectMode == RectMode.Edit || this.RectModeInfo.RectMode == RectMode.MoveRect)
             {
                 if(this.SellRect.Width > 0 && this.SellRect.Height > 0)
-                    this.TsPos.Text += " W:" + ((int)(SellRect.sWidth)).ToString() + " H:" + ((int)(SellRect.sHeight)).ToString();
+                    this.TsPos.Text += " W:" + SellRect.sWidth.ToString() + " H:" + SellRect.sHeight.ToString();
             }
             // In tilt mode only the rubber-band line from the first point is drawn, and nothing
             // else reacts.
@@ -3922,14 +3922,12 @@ namespace GoDriveOCR
 
         private void CallBackSearch(SearchEventArgs e)
         {
-            SearchInfo si = e.SeachInfo;
-            SearchText(si);
+            SearchText(e.SeachInfo);
         }
 
         private void CallBackReplace(SearchEventArgs e)
         {
-            SearchInfo si = e.SeachInfo;
-            ReplaceText(si);
+            ReplaceText(e.SeachInfo);
         }
 
         /// <summary>

@@ -112,8 +112,7 @@ namespace GoDriveOCR
             {
                 // サービスアカウントで認証する（例はGoogleDrive）
                 fs = new FileStream(AppSettings.JSON_KeyfileName, FileMode.Open, FileAccess.Read);
-                Google.Apis.Auth.OAuth2.GoogleCredential credential = null;
-                credential = Google.Apis.Auth.OAuth2.GoogleCredential.FromStream(fs).CreateScoped(Scopes);
+                Google.Apis.Auth.OAuth2.GoogleCredential credential = Google.Apis.Auth.OAuth2.GoogleCredential.FromStream(fs).CreateScoped(Scopes);
 
                 var service = new DriveService(new BaseClientService.Initializer()
                 {
@@ -507,8 +506,7 @@ namespace GoDriveOCR
             Bitmap imgCompose = new Bitmap(ImageWidth, ImageHeight);
             Graphics g = Graphics.FromImage(imgCompose);
 
-            Color transColor = Color.Transparent;
-            g.Clear(transColor);
+            g.Clear(Color.Transparent);
 
 
             // 新画像に取り出したイメージファイルをペースト
